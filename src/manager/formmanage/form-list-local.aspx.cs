@@ -20,7 +20,7 @@ namespace Identifying.manager.formmanage
             {
                 Response.Redirect("../../index.aspx");
             }
-            else
+            else if (!IsPostBack)
             {
                 initPage();
             }  
@@ -103,8 +103,8 @@ namespace Identifying.manager.formmanage
                 }
                 else
                 {
-                    start = "'" + start + "'";
-                    end="'"+end+"'";
+                    start = "'" + StartTime.ToString("yyyy-MM-dd") + "'";
+                    end = "'" + EndTime.ToString("yyyy-MM-dd") + "'";
                     Session["start"] = start;
                     Session["end"] = end;
 

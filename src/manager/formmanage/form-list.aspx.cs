@@ -20,7 +20,7 @@ namespace Identifying.manager.formmanage
             {
                 Response.Redirect("../../index.aspx");
             }
-            else
+            else if (!IsPostBack)
             {
                 initPage();
             }
@@ -112,8 +112,8 @@ namespace Identifying.manager.formmanage
                 }
                 else
                 {
-                    start = "'" + start + "'";
-                    end = "'" + end + "'";
+                    start = "'" + StartTime.ToString("yyyy-MM-dd") + "'";
+                    end = "'" + EndTime.ToString("yyyy-MM-dd") + "'";
                             Session["start"] = start;
                             Session["end"] = end;            
                 }
@@ -129,7 +129,7 @@ namespace Identifying.manager.formmanage
         //记录是否是使用过的团购码
         protected void cb_form_CheckedChanged(object sender, EventArgs e)
         {
-            if(this.cb_form.Checked){
+            if(!this.cb_form.Checked){
                 this.cb_form.Checked = false;
                 Session["isCheck"] = null;
             }else{

@@ -76,7 +76,7 @@ public class JobTests(Site site) : IClassFixture<Site>
         await b.Get("manager/manager-head.aspx");
         foreach (var part in new[] { "top.aspx", "left-head.aspx", "index.aspx" }) Assert.Contains($"src=\"{part}\"", b.Html);
         await b.Get("manager/top.aspx");
-        Assert.Equal("admin  总管理员", b.Text("lb_opera"));
+        Assert.Equal(("admin  总管理员", "utf-8"), (b.Text("lb_opera"), b.Charset));
         await b.Get("manager/left-head.aspx");
         Assert.Contains("formmanage/form-list.aspx", b.Html);
         Assert.Contains("../index.aspx?flag=exit", b.Html);

@@ -55,6 +55,7 @@ public class Browser
     string url = "";
     public string Html = "";
     public string Location = "";
+    public string Charset = "";
 
     public Task<string> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, url = path));
 
@@ -70,6 +71,7 @@ public class Browser
     {
         var response = await http.SendAsync(request);
         Location = response.Headers.Location?.ToString() ?? "";
+        Charset = response.Content.Headers.ContentType?.CharSet ?? "";
         return Html = await response.Content.ReadAsStringAsync();
     }
 

@@ -43,9 +43,8 @@ class Session(NetworkStream net, SqliteConnection db)
                 var (type, msg) = ReadMessage();
                 if (type == 0x12) PreLogin();
                 else if (type == 0x10) Login();
-                else if (type == 0x01) Execute(Encoding.Unicode.GetString(msg, AllHeaders(msg), msg.Length - AllHeaders(msg)), []);
+                else if (type == 0x01) Execute(Encoding.Unicode.GetString(msg[AllHeaders(msg)..]), []);
                 else if (type == 0x03) Rpc(msg);
-                else if (type == 0x06) Done(0x20, 0, 0);
                 Send();
             }
         }

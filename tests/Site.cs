@@ -25,7 +25,8 @@ public class Site : IDisposable
             {
                 if (http.GetAsync(Root + "index.aspx").Result.StatusCode == HttpStatusCode.OK) return;
             }
-            catch (AggregateException) when (DateTime.Now < until && !start.HasExited) { }
+            catch (AggregateException) { }
+            if (DateTime.Now > until || start.HasExited) throw new Exception("the site did not start");
         }
     }
 

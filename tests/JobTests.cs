@@ -111,6 +111,14 @@ public class JobTests(Site site) : IClassFixture<Site>
         Assert.Contains("form-list.aspx?Page=2", b.Html);
         await b.Get("manager/formmanage/form-list.aspx?Page=last");
         Assert.Equal((pages.ToString(), count - 10 * (pages - 1)), (b.Text("lb_PageNow"), b.Rows("del.aspx?fCode=")));
+
+        // managers signed in at the same time each get the whole list
+        var heads = await Task.WhenAll(Enumerable.Range(0, 20).Select(_ => Head()));
+        for (int round = 0; round < 3; round++)
+        {
+            await Task.WhenAll(heads.Select(h => h.Get("manager/formmanage/form-list.aspx")));
+            Assert.All(heads, h => Assert.Equal(count.ToString(), h.Text("lb_DataCount")));
+        }
     }
 
     [Fact]

@@ -16,7 +16,9 @@ namespace Identifying.tools
     public class ConnectionController
     {
         private static string connStr = System.Configuration.ConfigurationManager.AppSettings["ConnectionString"];
+        [ThreadStatic]
         private static SqlConnection mConn = null;
+        [ThreadStatic]
         private static SqlDataReader mSdr = null;
 
         /// <summary>

@@ -21,6 +21,8 @@ namespace Identifying
                 Session["end"] = null;
                 Session["isCheck"] = null;
                 Session["sName"] = null;
+                Session["uPower"] = null;
+                Session["token"] = null;
             }
         }
         //清空
@@ -51,12 +53,15 @@ namespace Identifying
                 {
                     Session["userName"] = this.tb_UserName.Text;
                     Session["sName"] = ConnectionController.getSName(this.tb_UserName.Text);
+                    Session["uPower"] = power;
+                    Session["token"] = Guid.NewGuid().ToString("N");
                     Response.Redirect("manager/manager-head.aspx");
                 }
                 else if (power == 1)
                 {
                     Session["userName"] = this.tb_UserName.Text;
                     Session["sName"] = ConnectionController.getSName(this.tb_UserName.Text);
+                    Session["uPower"] = power;
                     Response.Redirect("manager/manager-local.aspx");
                 }
                 else

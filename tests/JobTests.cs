@@ -148,7 +148,7 @@ public class JobTests(Site site) : IClassFixture<Site>
         Assert.Contains("alert('开始时间大于结束时间!')", b.Html);
     }
 
-    static string[] Codes(Browser b) => System.Text.RegularExpressions.Regex.Matches(b.Html, "fCode=([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();
+    static string[] Codes(Browser b) => System.Text.RegularExpressions.Regex.Matches(b.Html, "fCode=([^\"&]+)").Select(m => m.Groups[1].Value).ToArray();
 
     [Fact]
     public async Task J6_DeleteCodeRemovesItOnce()
@@ -156,8 +156,12 @@ public class JobTests(Site site) : IClassFixture<Site>
         var b = await Head();
         await AddCode(b, "J6-001");
         await b.Get("manager/formmanage/del.aspx?fCode=J6-001");
+        Assert.Equal("/index.aspx", b.Location);
+        await b.Get("manager/formmanage/form-list.aspx?Page=last");
+        string link = b.Link("del.aspx?fCode=J6-001");
+        await b.Get("manager/formmanage/" + link);
         Assert.Contains("alert('删除成功！');location.href='form-list.aspx'", b.Html);
-        await b.Get("manager/formmanage/del.aspx?fCode=J6-001");
+        await b.Get("manager/formmanage/" + link);
         Assert.Contains("alert('删除失败！')", b.Html);
         await Search(b, "J6-001");
         Assert.Contains("alert('没找到此团购码的团购信息!')", b.Html);
@@ -202,6 +206,14 @@ public class JobTests(Site site) : IClassFixture<Site>
         Assert.Contains("adduser.aspx?uName=j9b", b.Html);
         Assert.Contains("formmanage/del.aspx?uName=j9b", b.Html);
         Assert.DoesNotContain("<td>admin</td>", b.Html);
+
+        var sup = new Browser();
+        await sup.SignIn("j9a", "pa");
+        foreach (var page in new[] { "manager/adduser.aspx?uName=admin", "manager/usermanager.aspx", "manager/formmanage/add.aspx", "manager/formmanage/form-list.aspx", "manager/formmanage/del.aspx?uName=j9b" })
+        {
+            await sup.Get(page);
+            Assert.Equal("/index.aspx", sup.Location);
+        }
     }
 
     [Fact]
@@ -227,6 +239,9 @@ public class JobTests(Site site) : IClassFixture<Site>
         var b = await Head();
         await AddUser(b, "j12", "p", "店");
         await b.Get("manager/formmanage/del.aspx?uName=j12");
+        Assert.Equal("/index.aspx", b.Location);
+        await b.Get("manager/usermanager.aspx?Page=last");
+        await b.Get("manager/" + b.Link("formmanage/del.aspx?uName=j12"));
         Assert.Contains("alert('删除成功！');location.href='../usermanager.aspx'", b.Html);
         Assert.Equal("", await new Browser().SignIn("j12", "p"));
     }

@@ -91,5 +91,8 @@ public class Browser
         return m.Groups[1].Success ? m.Groups[1].Value : Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value;
     }
 
+    // a link's address as the browser follows it
+    public string Link(string start) => WebUtility.HtmlDecode(Regex.Match(Html, "href=\"(" + Regex.Escape(start) + "[^\"]*)\"").Groups[1].Value);
+
     public int Rows(string link) => Regex.Matches(Html, Regex.Escape(link)).Count;
 }

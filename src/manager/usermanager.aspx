@@ -13,7 +13,7 @@
         </HeaderTemplate>
         <ItemTemplate>
                 <tr><td><%# Eval("uName") %></td><td><%# Eval("uPass") %></td><td><%# Eval("uPower") %></td><td><%# Eval("uSName") %></td>
-                    <td><a href="adduser.aspx?uName=<%# Eval("uName") %>">修改</a> <a href="formmanage/del.aspx?uName=<%# Eval("uName") %>">删除</a></td></tr>
+                    <td><a href="adduser.aspx?uName=<%# Eval("uName") %>">修改</a> <a href="formmanage/del.aspx?uName=<%# Eval("uName") %>&amp;token=<%# Session["token"] %>" onclick="return confirm('确定删除吗？')">删除</a></td></tr>
         </ItemTemplate>
         <FooterTemplate>
             </table>

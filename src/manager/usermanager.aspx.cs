@@ -16,7 +16,7 @@ namespace Identifying.manager
         private string sqlCmd = "select uName,uPass,uPower,uSName from userInfo where uPower=1";
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["userName"] == null)
+            if (Session["userName"] == null || !Constants.LOGIN_HEAD.Equals(Session["uPower"]))
             {
                 Response.Redirect("../index.aspx");
             }

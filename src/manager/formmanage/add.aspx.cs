@@ -14,7 +14,7 @@ namespace Identifying.manager.formmanage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["userName"] == null)
+            if (Session["userName"] == null || !Constants.LOGIN_HEAD.Equals(Session["uPower"]))
             {
                 Response.Redirect("../../index.aspx");
             }

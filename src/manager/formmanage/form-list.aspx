@@ -21,7 +21,7 @@
         <ItemTemplate>
                 <tr><td><%# Eval("fCode") %></td><td><%# Eval("fName") %></td><td><%# Eval("fPrice") %></td><td><%# Eval("fCName") %></td><td><%# Eval("fCPhone") %></td>
                     <td><%# Eval("fAddDate") %></td><td><%# Eval("fInvalidDate") %></td><td><%# Eval("fState") %></td><td><%# Eval("fLocal") %></td>
-                    <td><a href="del.aspx?fCode=<%# Eval("fCode") %>">删除</a></td></tr>
+                    <td><a href="del.aspx?fCode=<%# Eval("fCode") %>&amp;token=<%# Session["token"] %>" onclick="return confirm('确定删除吗？')">删除</a></td></tr>
         </ItemTemplate>
         <FooterTemplate>
             </table>

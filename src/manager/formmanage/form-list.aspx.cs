@@ -16,7 +16,7 @@ namespace Identifying.manager.formmanage
         private string sqlCmd = "select fCode,fName,fPrice,fCName,fCPhone,fAddDate,fInvalidDate,fState,fLocal from formInfo";
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["userName"] == null)
+            if (Session["userName"] == null || !Constants.LOGIN_HEAD.Equals(Session["uPower"]))
             {
                 Response.Redirect("../../index.aspx");
             }

@@ -60,6 +60,7 @@ namespace Identifying.manager
 
         protected void bt_ok_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid) return;
             if (this.tb_uName.Enabled)
             {
                 addUser();

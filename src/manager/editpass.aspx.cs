@@ -37,6 +37,7 @@ namespace Identifying.manager
         //确定修改
         protected void bt_ok_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid) return;
             try
             {
                 if (ConnectionController.checkPass(Session["userName"].ToString(), this.tb_oldpass.Text))

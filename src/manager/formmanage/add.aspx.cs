@@ -27,6 +27,7 @@ namespace Identifying.manager.formmanage
         //确认添加
         protected void bt_ok_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid) return;
             try
             {
                 if (ConnectionController.ckeckCode(this.tb_fCode.Text))

@@ -67,12 +67,12 @@ namespace Identifying.manager
             }
             else
             {
-                alerUser(this.tb_uName.Text,this.tb_uPass.Text,this.tb_uSName.Text);
+                alterUser(this.tb_uName.Text,this.tb_uPass.Text,this.tb_uSName.Text);
             }
             
         }
         //修改用户信息
-        private void alerUser(string name, string pass, string sName)
+        private void alterUser(string name, string pass, string sName)
         {
             try
             {
@@ -98,7 +98,7 @@ namespace Identifying.manager
         {
             try
             {
-                if (ConnectionController.ckeckUName(this.tb_uName.Text))
+                if (ConnectionController.checkUName(this.tb_uName.Text))
                 {
                     int i = 0;
                     i= ConnectionController.insertUser(this.tb_uName.Text, this.tb_uPass.Text, this.tb_uSName.Text);

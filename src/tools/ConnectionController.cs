@@ -43,7 +43,7 @@ namespace Identifying.tools
         /// <summary>
         /// 关闭连接
         /// </summary>
-        private static void colse()
+        private static void close()
         {
             if (mConn != null && mConn.State != ConnectionState.Closed) { mConn.Close(); }
             if (mSdr != null && !mSdr.IsClosed) { mSdr.Close(); }
@@ -56,7 +56,7 @@ namespace Identifying.tools
         /// </summary>
         public static int login(string userName, string userPass)
         {
-            int having = 2;
+            int power = 2;
             try
             {
                 String sqlCmd = "select top 1 uPass,uPower,uSName from userInfo where uName =@uName";
@@ -66,10 +66,10 @@ namespace Identifying.tools
                 mSdr = mCmd.ExecuteReader();
                 if (mSdr.Read() && mSdr["uPass"].ToString() == userPass)
                 {
-                    having = Convert.ToInt32(mSdr["uPower"].ToString());
-                    return having;
+                    power = Convert.ToInt32(mSdr["uPower"].ToString());
+                    return power;
                 }
-                return having;
+                return power;
             }
             catch (Exception)
             {
@@ -77,7 +77,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -106,7 +106,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -171,7 +171,7 @@ namespace Identifying.tools
 	        }
             finally
 	        {
-                colse();
+                close();
 	        }
         }
 
@@ -236,7 +236,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -264,7 +264,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -288,7 +288,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -321,7 +321,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -348,7 +348,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -359,11 +359,11 @@ namespace Identifying.tools
         /// <summary>
         /// 判断用户名是否存在
         /// </summary>
-        public static bool ckeckUName(string uName)
+        public static bool checkUName(string uName)
         {
             try
             {
-                bool tra = false;
+                bool result = false;
                 String sqlCmd = "select top 1 uName from userInfo where uName =@uName";
                 SqlCommand mCmd = new SqlCommand(sqlCmd, getConn());
                 mCmd.Parameters.AddWithValue("@uName", uName ?? "");
@@ -371,10 +371,10 @@ namespace Identifying.tools
                 mSdr = mCmd.ExecuteReader();
                 if (!mSdr.Read())
                 {
-                    tra = true;
+                    result = true;
                 }
                 
-                return tra;
+                return result;
             }
             catch (Exception)
             {
@@ -382,18 +382,18 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
         /// <summary>
         /// 判断编码是否存在
         /// </summary>
-        public static bool ckeckCode(string fCode)
+        public static bool checkCode(string fCode)
         {
             try
             {
-                bool tra = false;
+                bool result = false;
                 String sqlCmd = "select top 1 fCode from formInfo where fCode =@fCode";
                 SqlCommand mCmd = new SqlCommand(sqlCmd, getConn());
                 mCmd.Parameters.AddWithValue("@fCode", fCode ?? "");
@@ -401,10 +401,10 @@ namespace Identifying.tools
                 mSdr = mCmd.ExecuteReader();
                 if (!mSdr.Read())
                 {
-                    tra = true;
+                    result = true;
                 }
 
-                return tra;
+                return result;
             }
             catch (Exception)
             {
@@ -412,7 +412,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -423,7 +423,7 @@ namespace Identifying.tools
         {
             try
             {
-                bool tra = false;
+                bool result = false;
                 String sqlCmd = "select top 1 uPass from userInfo where uName =@uName";
                 SqlCommand mCmd = new SqlCommand(sqlCmd, getConn());
                 mCmd.Parameters.AddWithValue("@uName", name ?? "");
@@ -431,10 +431,10 @@ namespace Identifying.tools
                 mSdr = mCmd.ExecuteReader();
                 if (mSdr.Read() && mSdr["uPass"].ToString() == pass)
                 {
-                    tra = true;
+                    result = true;
                 }
 
-                return tra;
+                return result;
             }
             catch (Exception)
             {
@@ -442,7 +442,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -451,7 +451,7 @@ namespace Identifying.tools
         /// </summary>
         public static bool editPass(string name, string pass)
         {
-            bool tra = false;
+            bool result = false;
             try 
 	        {	        
                 string sqlCmd = "update userInfo set uPass=@uPass where uName=@uName";
@@ -460,16 +460,16 @@ namespace Identifying.tools
                 mCmd.Parameters.AddWithValue("@uName", name ?? "");
                 openConn();
                 if(mCmd.ExecuteNonQuery() > 0){
-                    tra = true;
+                    result = true;
                 }
-                return tra;
+                return result;
 	        }
 	        catch{ 
                 throw;
 	        }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -478,7 +478,7 @@ namespace Identifying.tools
         /// </summary>
         public static bool alterUser(string name, string pass,string sName)
         {
-            bool tra = false;
+            bool result = false;
             try
             {
                 string sqlCmd = "update userInfo set uPass=@uPass,uSName=@uSName where uName=@uName";
@@ -489,9 +489,9 @@ namespace Identifying.tools
                 openConn();
                 if (mCmd.ExecuteNonQuery() > 0)
                 {
-                    tra = true;
+                    result = true;
                 }
-                return tra;
+                return result;
             }
             catch
             {
@@ -499,7 +499,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
 
@@ -538,7 +538,7 @@ namespace Identifying.tools
 	        }
             finally
 	        {
-                colse();
+                close();
 	        }
         }
 
@@ -571,12 +571,12 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
         public static bool useCode(string fCode, string fLocal)
         {
-            bool tra = false;
+            bool result = false;
             try
             {
                
@@ -587,9 +587,9 @@ namespace Identifying.tools
                 openConn();
                 if (mCmd.ExecuteNonQuery() > 0)
                 {
-                    tra = true;
+                    result = true;
                 }
-                return tra;
+                return result;
             }
             catch
             {
@@ -597,7 +597,7 @@ namespace Identifying.tools
             }
             finally
             {
-                colse();
+                close();
             }
         }
         #endregion 判断操作

@@ -30,7 +30,7 @@ namespace Identifying.manager.formmanage
             if (!Page.IsValid) return;
             try
             {
-                if (ConnectionController.ckeckCode(this.tb_fCode.Text))
+                if (ConnectionController.checkCode(this.tb_fCode.Text))
                 {
                     int i = 0;
                     i = ConnectionController.insertForm(this.tb_fCode.Text, this.tb_fName.Text, this.tb_fPrice.Text, this.tb_fCName.Text, this.tb_fCPhone.Text);

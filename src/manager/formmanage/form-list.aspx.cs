@@ -30,7 +30,7 @@ namespace Identifying.manager.formmanage
         {
             string start = this.tb_startY.Text + "-" + this.tb_startM.Text + "-" + this.tb_startD.Text;
             string end = this.tb_endY.Text + "-" + this.tb_endM.Text + "-" + this.tb_endD.Text;
-            ckeckDate(start, end);
+            checkDate(start, end);
             initPage();
         }
 
@@ -98,10 +98,8 @@ namespace Identifying.manager.formmanage
             }
         }
 //日期检测
-        private void ckeckDate(string s,string e)
+        private void checkDate(string start,string end)
         {
-            string start = s;
-            string end = e;
             try
             {
                 DateTime StartTime = Convert.ToDateTime(start);

@@ -28,7 +28,7 @@ namespace Identifying.manager.formmanage
         {
             if (this.tb_fCode.Enabled)
             {
-                initFrom();
+                initForm();
             }
             else {
                 this.bt_search.Text = "查询";
@@ -52,7 +52,7 @@ namespace Identifying.manager.formmanage
                 if (ConnectionController.useCode(this.tb_fCode.Text,(Session["sName"].ToString())))
                 {
                     Response.Write("<script>alert('更改状态为已使用!')</script>");
-                    initFrom();
+                    initForm();
                 }
                 else
                 {
@@ -65,8 +65,8 @@ namespace Identifying.manager.formmanage
                 throw;
             }
         }
-        //初始化from
-        private void initFrom()
+        //初始化form
+        private void initForm()
         {
             try
             {

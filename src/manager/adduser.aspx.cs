@@ -27,8 +27,8 @@ namespace Identifying.manager
                         try
                         {
                             this.tb_uName.Enabled = false;
-                            System.Collections.Generic.Dictionary<string, string> userInfo = ConnectionController.searchUser(Request["uName"].ToString());
-                            fill(userInfo["uName"].ToString(), userInfo["uPass"].ToString(), userInfo["uSName"].ToString());
+                            System.Collections.Generic.Dictionary<string, string> userInfo = ConnectionController.searchUser(Request["uName"]);
+                            fill(userInfo["uName"], userInfo["uPass"], userInfo["uSName"]);
                         }
                         catch (Exception ex)
                         {
@@ -100,9 +100,7 @@ namespace Identifying.manager
             {
                 if (ConnectionController.checkUName(this.tb_uName.Text))
                 {
-                    int i = 0;
-                    i= ConnectionController.insertUser(this.tb_uName.Text, this.tb_uPass.Text, this.tb_uSName.Text);
-                    if (i>0)
+                    if (ConnectionController.insertUser(this.tb_uName.Text, this.tb_uPass.Text, this.tb_uSName.Text) > 0)
                     {
                         Response.Write("<script>alert('操作成功!')</script>");
                         this.clear();

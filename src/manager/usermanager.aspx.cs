@@ -34,9 +34,9 @@ namespace Identifying.manager
                 int page = 1;
                 if (Request.Params["Page"] != null)
                 {
-                    if (!(Request.Params["Page"].ToString().Equals("last")))
+                    if (!(Request.Params["Page"].Equals("last")))
                     {
-                        page = Convert.ToInt32(Request.Params["Page"].ToString());
+                        page = Convert.ToInt32(Request.Params["Page"]);
                     }
                     else
                     {

@@ -249,14 +249,12 @@ namespace Identifying.tools
         /// </summary>
         public static int delForm(string fcode)
         {
-            int mIsAdd = 0;
             try
             {
                 SqlCommand mCmd = new SqlCommand("delete from formInfo where fCode=@fCode", getConn());
                 mCmd.Parameters.AddWithValue("@fCode", fcode ?? "");
                 openConn();
-                mIsAdd = mCmd.ExecuteNonQuery();
-                return mIsAdd;
+                return mCmd.ExecuteNonQuery();
             }
             catch (Exception)
             {
@@ -273,14 +271,12 @@ namespace Identifying.tools
         /// </summary>
         public static int delUser(string uName)
         {
-            int mIsAdd = 0;
             try
             {
                 SqlCommand mCmd = new SqlCommand("delete from userInfo where uName=@uName", getConn());
                 mCmd.Parameters.AddWithValue("@uName", uName ?? "");
                 openConn();
-                mIsAdd = mCmd.ExecuteNonQuery();
-                return mIsAdd;
+                return mCmd.ExecuteNonQuery();
             }
             catch (Exception)
             {
@@ -301,10 +297,9 @@ namespace Identifying.tools
         /// </summary>
         public static int insertForm(string fCode, string fName, string fPrice, string fCName, string fCPhone)
         {
-            int mIsAdd = 0;
             try
             {
-                String sqlCmd = ("insert into formInfo(fCode,fName,fPrice,fCName,fCPhone,fAddDate,fInvalidDate,fState,fLocal) values (@fCode,@fName,@fPrice,@fCName,@fCPhone,'" + DateTime.Now.ToString("yyyy-MM-dd") + "','---','未使用','---')");
+                String sqlCmd = "insert into formInfo(fCode,fName,fPrice,fCName,fCPhone,fAddDate,fInvalidDate,fState,fLocal) values (@fCode,@fName,@fPrice,@fCName,@fCPhone,'" + DateTime.Now.ToString("yyyy-MM-dd") + "','---','未使用','---')";
                 SqlCommand mCmd = new SqlCommand(sqlCmd, getConn());
                 mCmd.Parameters.AddWithValue("@fCode", fCode ?? "");
                 mCmd.Parameters.AddWithValue("@fName", fName ?? "");
@@ -312,8 +307,7 @@ namespace Identifying.tools
                 mCmd.Parameters.AddWithValue("@fCName", fCName ?? "");
                 mCmd.Parameters.AddWithValue("@fCPhone", fCPhone ?? "");
                 openConn();
-                mIsAdd = mCmd.ExecuteNonQuery();
-                return mIsAdd;
+                return mCmd.ExecuteNonQuery();
             }
             catch (Exception)
             {
@@ -330,17 +324,15 @@ namespace Identifying.tools
         /// </summary>
         public static int insertUser(string uName, string uPass, string uSName)
         {
-            int mIsAdd = 0;
             try
             {
-                String sqlCmd = ("insert into userInfo (uName,uPass,uSName,uPower) values (@uName,@uPass,@uSName,'1')");
+                String sqlCmd = "insert into userInfo (uName,uPass,uSName,uPower) values (@uName,@uPass,@uSName,'1')";
                 SqlCommand mCmd = new SqlCommand(sqlCmd, getConn());
                 mCmd.Parameters.AddWithValue("@uName", uName ?? "");
                 mCmd.Parameters.AddWithValue("@uPass", uPass ?? "");
                 mCmd.Parameters.AddWithValue("@uSName", uSName ?? "");
                 openConn();
-                mIsAdd = mCmd.ExecuteNonQuery();
-                return mIsAdd;
+                return mCmd.ExecuteNonQuery();
             }
             catch (Exception)
             {

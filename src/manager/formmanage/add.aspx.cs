@@ -32,9 +32,7 @@ namespace Identifying.manager.formmanage
             {
                 if (ConnectionController.checkCode(this.tb_fCode.Text))
                 {
-                    int i = 0;
-                    i = ConnectionController.insertForm(this.tb_fCode.Text, this.tb_fName.Text, this.tb_fPrice.Text, this.tb_fCName.Text, this.tb_fCPhone.Text);
-                    if (i > 0)
+                    if (ConnectionController.insertForm(this.tb_fCode.Text, this.tb_fName.Text, this.tb_fPrice.Text, this.tb_fCName.Text, this.tb_fCPhone.Text) > 0)
                     {
                         Response.Write("<script>alert('添加成功!')</script>");
                         this.clear();

@@ -24,9 +24,7 @@ namespace Identifying.manager.formmanage
                 {
                     try
                     {
-                        int i = 0;
-                        i = ConnectionController.delForm(Request.Params["fCode"].ToString());
-                        if (i > 0)
+                        if (ConnectionController.delForm(Request.Params["fCode"]) > 0)
                         {
                             Response.Write("<Script Language=JavaScript>alert('删除成功！');location.href='form-list.aspx';</Script>");
                         }
@@ -45,9 +43,7 @@ namespace Identifying.manager.formmanage
                 {
                     try
                     {
-                        int i = 0;
-                        i = ConnectionController.delUser(Request.Params["uName"].ToString());
-                        if (i > 0)
+                        if (ConnectionController.delUser(Request.Params["uName"]) > 0)
                         {
                             Response.Write("<Script Language=JavaScript>alert('删除成功！');location.href='../usermanager.aspx';</Script>");
                         }

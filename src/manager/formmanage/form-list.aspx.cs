@@ -57,9 +57,9 @@ namespace Identifying.manager.formmanage
                 int page = 1;
                 if (Request.Params["Page"] != null)
                 {
-                    if (!(Request.Params["Page"].ToString().Equals("last")))
+                    if (!(Request.Params["Page"].Equals("last")))
                     {
-                        page = Convert.ToInt32(Request.Params["Page"].ToString());
+                        page = Convert.ToInt32(Request.Params["Page"]);
                     }
                     else {
                         page = -1;
@@ -104,7 +104,7 @@ namespace Identifying.manager.formmanage
             {
                 DateTime StartTime = Convert.ToDateTime(start);
                 DateTime EndTime = Convert.ToDateTime(end);
-                if ((Convert.ToInt32((EndTime - StartTime).Days) < 0))
+                if ((EndTime - StartTime).Days < 0)
                 {
                     Response.Write("<script>alert('开始时间大于结束时间!')</script>");
                 }

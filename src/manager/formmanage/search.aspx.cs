@@ -49,7 +49,7 @@ namespace Identifying.manager.formmanage
         {
             try
             {
-                if (ConnectionController.useCode(this.tb_fCode.Text,(Session["sName"].ToString())))
+                if (ConnectionController.useCode(this.tb_fCode.Text,Session["sName"].ToString()))
                 {
                     Response.Write("<script>alert('更改状态为已使用!')</script>");
                     initForm();

@@ -49,7 +49,7 @@ namespace Identifying
             try
             {
                 int power = ConnectionController.login(this.tb_UserName.Text, this.tb_PassWord.Text);
-                if (power == 0)
+                if (power == Constants.LOGIN_HEAD)
                 {
                     Session["userName"] = this.tb_UserName.Text;
                     Session["sName"] = ConnectionController.getSName(this.tb_UserName.Text);
@@ -57,7 +57,7 @@ namespace Identifying
                     Session["token"] = Guid.NewGuid().ToString("N");
                     Response.Redirect("manager/manager-head.aspx");
                 }
-                else if (power == 1)
+                else if (power == Constants.LOGIN_LOCAL)
                 {
                     Session["userName"] = this.tb_UserName.Text;
                     Session["sName"] = ConnectionController.getSName(this.tb_UserName.Text);

@@ -39,14 +39,14 @@ public class JobTests(Site site) : IClassFixture<Site>
     }
 
     [Fact]
-    public async Task J1_SignInSendsEachRoleToItsWorkspace()
+    public async Task SignInSendsEachRoleToItsWorkspace()
     {
-        await AddUser(await Head(), "j1sup", "p1", "一号店");
-        Assert.Equal("/manager/manager-local.aspx", await new Browser().SignIn("j1sup", "p1"));
+        await AddUser(await Head(), "roles", "p1", "一号店");
+        Assert.Equal("/manager/manager-local.aspx", await new Browser().SignIn("roles", "p1"));
     }
 
     [Fact]
-    public async Task J1_SignInRefusesEmptyFieldsAndWrongPasswordsAndClears()
+    public async Task SignInRefusesEmptyFieldsAndWrongPasswordsAndClears()
     {
         var b = new Browser();
         foreach (var (name, pass, alert) in new[] { ("", "x", "请输入用户名!"), (Admin, "", "请输入密码!"), (Admin, "wrong", "登录失败!"), ("nobody", "x", "登录失败!") })
@@ -59,7 +59,7 @@ public class JobTests(Site site) : IClassFixture<Site>
     }
 
     [Fact]
-    public async Task J2_SignOutClearsTheSession()
+    public async Task SignOutClearsTheSession()
     {
         var b = await Head();
         await b.Get("manager/top.aspx");
@@ -70,7 +70,7 @@ public class JobTests(Site site) : IClassFixture<Site>
     }
 
     [Fact]
-    public async Task J3_WorkspaceShowsTopMenuAndMainAndNeedsASession()
+    public async Task WorkspaceShowsTopMenuAndMainAndNeedsASession()
     {
         var b = await Head();
         await b.Get("manager/manager-head.aspx");
@@ -90,21 +90,21 @@ public class JobTests(Site site) : IClassFixture<Site>
     }
 
     [Fact]
-    public async Task J4_AddCodeStoresItUnusedAndRefusesItTwice()
+    public async Task AddCodeStoresItUnusedAndRefusesItTwice()
     {
         var b = await Head();
-        await AddCode(b, "J4-001");
+        await AddCode(b, "ADD-001");
         Assert.Equal("", b.Text("tb_fCode"));
-        await AddCode(b, "J4-001", "当前验证码已被使用!");
-        await Search(b, "J4-001");
+        await AddCode(b, "ADD-001", "当前验证码已被使用!");
+        await Search(b, "ADD-001");
         Assert.Equal(("未使用", Today, "---", "---"), (b.Text("lb_fState"), b.Text("lb_fAddDate"), b.Text("lb_fInvalidDate"), b.Text("lb_fLocal")));
     }
 
     [Fact]
-    public async Task J5_ListPagesTenCodesAPage()
+    public async Task ListPagesTenCodesAPage()
     {
         var b = await Head();
-        for (int i = 0; i < 11; i++) await AddCode(b, $"J5-{i:00}");
+        for (int i = 0; i < 11; i++) await AddCode(b, $"LIST-{i:00}");
         await b.Get("manager/formmanage/form-list.aspx");
         int count = int.Parse(b.Text("lb_DataCount")), pages = (count + 9) / 10;
         Assert.Equal((pages.ToString(), "1", 10), (b.Text("lb_PageCount"), b.Text("lb_PageNow"), b.Rows("del.aspx?fCode=")));
@@ -122,23 +122,23 @@ public class JobTests(Site site) : IClassFixture<Site>
     }
 
     [Fact]
-    public async Task J5_RangeFindsCodesByUseDateAndTheBoxKeepsOnlyUsedOnes()
+    public async Task RangeFindsCodesByUseDateAndTheBoxKeepsOnlyUsedOnes()
     {
-        site.Sql("insert into formInfo values ('J5-used', 'a', '1', 'b', '1', '2019-01-01', '2019-02-05', '已使用', '一号店'), "
-            + "('J5-unused', 'a', '1', 'b', '1', '2019-01-01', '2019-02-10', '未使用', '---'), ('J5-later', 'a', '1', 'b', '1', '2019-01-01', '2019-04-01', '已使用', '一号店')");
+        site.Sql("insert into formInfo values ('RANGE-used', 'a', '1', 'b', '1', '2019-01-01', '2019-02-05', '已使用', '一号店'), "
+            + "('RANGE-unused', 'a', '1', 'b', '1', '2019-01-01', '2019-02-10', '未使用', '---'), ('RANGE-later', 'a', '1', 'b', '1', '2019-01-01', '2019-04-01', '已使用', '一号店')");
         var b = await Head();
         await b.Get("manager/formmanage/form-list.aspx");
         string all = b.Text("lb_DataCount");
         await Range(b, "2019-1-1", "2019-3-31", ("cb_form", "on"));
-        Assert.Equal(["J5-used"], Codes(b));
+        Assert.Equal(["RANGE-used"], Codes(b));
         await Range(b, "2019-1-1", "2019-3-31");
-        Assert.Equal(["J5-used", "J5-unused"], Codes(b));
+        Assert.Equal(["RANGE-used", "RANGE-unused"], Codes(b));
         await b.Post(("bt_back", "返回"));
         Assert.Equal(("", all), (b.Text("tb_startY"), b.Text("lb_DataCount")));
     }
 
     [Fact]
-    public async Task J5_RangeRefusesBadDatesAndAStartAfterTheEnd()
+    public async Task RangeRefusesBadDatesAndAStartAfterTheEnd()
     {
         var b = await Head();
         await b.Get("manager/formmanage/form-list.aspx");
@@ -151,31 +151,31 @@ public class JobTests(Site site) : IClassFixture<Site>
     static string[] Codes(Browser b) => System.Text.RegularExpressions.Regex.Matches(b.Html, "fCode=([^\"&]+)").Select(m => m.Groups[1].Value).ToArray();
 
     [Fact]
-    public async Task J6_DeleteCodeRemovesItOnce()
+    public async Task DeleteCodeRemovesItOnce()
     {
         var b = await Head();
-        await AddCode(b, "J6-001");
-        await b.Get("manager/formmanage/del.aspx?fCode=J6-001");
+        await AddCode(b, "DEL-001");
+        await b.Get("manager/formmanage/del.aspx?fCode=DEL-001");
         Assert.Equal("/index.aspx", b.Location);
         await b.Get("manager/formmanage/form-list.aspx?Page=last");
-        string link = b.Link("del.aspx?fCode=J6-001");
+        string link = b.Link("del.aspx?fCode=DEL-001");
         await b.Get("manager/formmanage/" + link);
         Assert.Contains("alert('删除成功！');location.href='form-list.aspx'", b.Html);
         await b.Get("manager/formmanage/" + link);
         Assert.Contains("alert('删除失败！')", b.Html);
-        await Search(b, "J6-001");
+        await Search(b, "DEL-001");
         Assert.Contains("alert('没找到此团购码的团购信息!')", b.Html);
     }
 
     [Fact]
-    public async Task J7_J8_SupervisorMarksACodeUsedAndSeesItInHisList()
+    public async Task SupervisorMarksACodeUsedAndSeesItInHisList()
     {
         var head = await Head();
-        await AddCode(head, "J7-001");
-        await AddUser(head, "j7sup", "p7", "七号店");
+        await AddCode(head, "USE-001");
+        await AddUser(head, "marker", "p7", "七号店");
         var b = new Browser();
-        await b.SignIn("j7sup", "p7");
-        await Search(b, "J7-001");
+        await b.SignIn("marker", "p7");
+        await Search(b, "USE-001");
         Assert.Equal(("未使用", "返回"), (b.Text("lb_fState"), b.Text("bt_search")));
         await b.Post(("bt_use", "使用"));
         Assert.Contains("alert('更改状态为已使用!')", b.Html);
@@ -183,33 +183,33 @@ public class JobTests(Site site) : IClassFixture<Site>
         await b.Post(("bt_search", "返回"));
         Assert.Equal(("", "", "查询"), (b.Text("tb_fCode"), b.Text("lb_fState"), b.Text("bt_search")));
 
-        site.Sql("insert into formInfo values ('J8-old', 'a', '1', 'b', '1', '2018-01-01', '2018-02-05', '已使用', '七号店')");
+        site.Sql("insert into formInfo values ('USE-old', 'a', '1', 'b', '1', '2018-01-01', '2018-02-05', '已使用', '七号店')");
         await b.Get("manager/formmanage/form-list-local.aspx");
         Assert.Equal(("2", ""), (b.Text("lb_DataCount"), b.Text("tb_startY")));
-        Assert.Contains("<td>J7-001</td>", b.Html);
+        Assert.Contains("<td>USE-001</td>", b.Html);
         await Range(b, "2019-1-1", "2019-3-31");
         Assert.Equal("0", b.Text("lb_DataCount"));
         await Range(b, "2018-1-1", "2018-3-31");
         Assert.Equal(("1", "2018"), (b.Text("lb_DataCount"), b.Text("tb_startY")));
-        Assert.Contains("<td>J8-old</td>", b.Html);
+        Assert.Contains("<td>USE-old</td>", b.Html);
     }
 
     [Fact]
-    public async Task J9_J10_SupervisorsAreAddedOnceAndListed()
+    public async Task SupervisorsAreAddedOnceAndListed()
     {
         var b = await Head();
-        await AddUser(b, "j9a", "pa", "甲店");
-        await AddUser(b, "j9b", "pb", "乙店");
-        await AddUser(b, "j9a", "pc", "丙店", "当前用户名已被使用!");
+        await AddUser(b, "supa", "pa", "甲店");
+        await AddUser(b, "supb", "pb", "乙店");
+        await AddUser(b, "supa", "pc", "丙店", "当前用户名已被使用!");
         await b.Get("manager/usermanager.aspx");
-        Assert.Contains("<td>j9a</td><td>pa</td><td>1</td><td>甲店</td>", b.Html);
-        Assert.Contains("adduser.aspx?uName=j9b", b.Html);
-        Assert.Contains("formmanage/del.aspx?uName=j9b", b.Html);
+        Assert.Contains("<td>supa</td><td>pa</td><td>1</td><td>甲店</td>", b.Html);
+        Assert.Contains("adduser.aspx?uName=supb", b.Html);
+        Assert.Contains("formmanage/del.aspx?uName=supb", b.Html);
         Assert.DoesNotContain("<td>admin</td>", b.Html);
 
         var sup = new Browser();
-        await sup.SignIn("j9a", "pa");
-        foreach (var page in new[] { "manager/adduser.aspx?uName=admin", "manager/usermanager.aspx", "manager/formmanage/add.aspx", "manager/formmanage/form-list.aspx", "manager/formmanage/del.aspx?uName=j9b" })
+        await sup.SignIn("supa", "pa");
+        foreach (var page in new[] { "manager/adduser.aspx?uName=admin", "manager/usermanager.aspx", "manager/formmanage/add.aspx", "manager/formmanage/form-list.aspx", "manager/formmanage/del.aspx?uName=supb" })
         {
             await sup.Get(page);
             Assert.Equal("/index.aspx", sup.Location);
@@ -217,46 +217,46 @@ public class JobTests(Site site) : IClassFixture<Site>
     }
 
     [Fact]
-    public async Task J11_EditSupervisorChangesPasswordAndName()
+    public async Task EditSupervisorChangesPasswordAndName()
     {
         var b = await Head();
-        await AddUser(b, "j11", "old", "旧店");
-        await b.Get("manager/adduser.aspx?uName=j11");
-        Assert.Equal(("j11", "old", "旧店"), (b.Text("tb_uName"), b.Text("tb_uPass"), b.Text("tb_uSName")));
+        await AddUser(b, "edited", "old", "旧店");
+        await b.Get("manager/adduser.aspx?uName=edited");
+        Assert.Equal(("edited", "old", "旧店"), (b.Text("tb_uName"), b.Text("tb_uPass"), b.Text("tb_uSName")));
         Assert.Contains("name=\"tb_uName\" disabled=\"disabled\"", b.Html);
         await b.Post(("tb_uPass", "new"), ("tb_uSName", "新店"), ("bt_ok", "确定"));
         Assert.Contains("alert('操作成功!')", b.Html);
         var sup = new Browser();
-        Assert.Equal("", await sup.SignIn("j11", "old"));
-        Assert.Equal("/manager/manager-local.aspx", await sup.SignIn("j11", "new"));
+        Assert.Equal("", await sup.SignIn("edited", "old"));
+        Assert.Equal("/manager/manager-local.aspx", await sup.SignIn("edited", "new"));
         await sup.Get("manager/top.aspx");
-        Assert.Equal("j11  新店", sup.Text("lb_opera"));
+        Assert.Equal("edited  新店", sup.Text("lb_opera"));
     }
 
     [Fact]
-    public async Task J12_DeleteSupervisorEndsHisSignIn()
+    public async Task DeleteSupervisorEndsHisSignIn()
     {
         var b = await Head();
-        await AddUser(b, "j12", "p", "店");
-        await b.Get("manager/formmanage/del.aspx?uName=j12");
+        await AddUser(b, "deleted", "p", "店");
+        await b.Get("manager/formmanage/del.aspx?uName=deleted");
         Assert.Equal("/index.aspx", b.Location);
         await b.Get("manager/usermanager.aspx?Page=last");
-        await b.Get("manager/" + b.Link("formmanage/del.aspx?uName=j12"));
+        await b.Get("manager/" + b.Link("formmanage/del.aspx?uName=deleted"));
         Assert.Contains("alert('删除成功！');location.href='../usermanager.aspx'", b.Html);
-        Assert.Equal("", await new Browser().SignIn("j12", "p"));
+        Assert.Equal("", await new Browser().SignIn("deleted", "p"));
     }
 
     [Fact]
-    public async Task J13_ChangePasswordNeedsTheOldOne()
+    public async Task ChangePasswordNeedsTheOldOne()
     {
-        await AddUser(await Head(), "j13", "old", "店");
+        await AddUser(await Head(), "changer", "old", "店");
         var b = new Browser();
-        await b.SignIn("j13", "old");
+        await b.SignIn("changer", "old");
         await b.Get("manager/editpass.aspx");
         await b.Post(("tb_oldpass", "wrong"), ("tb_newpass", "new"), ("tb_repass", "new"), ("bt_ok", "确定"));
         Assert.Contains("alert('旧密码于原密码不相同!')", b.Html);
         await b.Post(("tb_oldpass", "old"), ("tb_newpass", "new"), ("tb_repass", "new"), ("bt_ok", "确定"));
         Assert.Contains("alert('修改成功!')", b.Html);
-        Assert.Equal("/manager/manager-local.aspx", await new Browser().SignIn("j13", "new"));
+        Assert.Equal("/manager/manager-local.aspx", await new Browser().SignIn("changer", "new"));
     }
 }
